@@ -58,6 +58,9 @@ public class AttributesHandler : MonoBehaviour
 
     private void UpdateCamSettings()
     {
+        // The player's view widens with the tier: 70, 80 and 90 degrees.
+        if (isPlayer)
+            Camera.main.fieldOfView = 60 + tier * 10;
     }
 
     public void PickUpGrabbed(PickupAttributes pickup)
@@ -108,11 +111,6 @@ public class AttributesHandler : MonoBehaviour
         }
 
         size.progressToNextSize = 0;
-
-        // This runs in the same frame, before GainSize applies the new scale 0.4 s later, so it
-        // reads the scale from before the growth.
-        SetAttributes();
-        AddHealth();
     }
 
     /// <summary>
@@ -135,6 +133,10 @@ public class AttributesHandler : MonoBehaviour
 
         transform.localScale = new Vector3(initialSize + 1, initialSize + 1, initialSize + 1);
         size.currentSize += 1;
+
+        // The attributes are read from the new scale, so they are set once it is applied.
+        SetAttributes();
+        AddHealth();
 
         if (AdsManager.Instance && isPlayer)
         {

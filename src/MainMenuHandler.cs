@@ -134,7 +134,7 @@ public class MainMenuHandler : MonoBehaviour {
 
     private void Instance_OnRewardedVideoCallBack(RewardVideoResults _result, RewardType _rewardType, int _valueOfReward)
     {
-        if (_result == RewardVideoResults.Success && _rewardType == RewardType.Coins)
+        if (_result == RewardVideoResults.Completed && _rewardType == RewardType.Coins)
         {
             // The amount granted comes from the callback's value, which is 100 as requested above.
             PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + _valueOfReward);

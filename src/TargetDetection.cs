@@ -41,14 +41,13 @@ public class TargetDetection : MonoBehaviour {
    void GetNearestTarget(Transform other)
     {
 
-        // The nearest one is measured from the collider currently staying, not from this object.
         target = nearbyPlayers[0];
 
         foreach (Transform tmp in nearbyPlayers)
         {
             // Square roots do not change the order, so comparing sqrMagnitude directly would give
             // the same result.
-            if (Mathf.Sqrt((tmp.position - other.position).sqrMagnitude) < Mathf.Sqrt((target.position - other.position).sqrMagnitude))
+            if (Mathf.Sqrt((tmp.position - transform.position).sqrMagnitude) < Mathf.Sqrt((target.position - transform.position).sqrMagnitude))
             {
                 target = tmp;
             }
