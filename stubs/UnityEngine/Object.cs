@@ -34,10 +34,9 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
-                go.transform.parent = null;
-                Engine.roots.Remove(go);
                 foreach (GameObject o in Engine.Tree(go))
                     o.destroyed = true;
+                go.transform.parent = null;
                 Engine.Sync(go);
             }
             else if (!Dead(obj))
