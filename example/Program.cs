@@ -58,10 +58,11 @@ public static class Program
                     Engine.Part(Find(word[1]), Find(word[2]));
                     break;
                 case "type":
-                    Find(word[1]).GetComponent<InputField>().text = word.Length > 2 ? word[2] : "";
+                    GameObject field = Find(word[1]);
+                    field.GetComponent<InputField>().text = word.Length > 2 ? word[2] : "";
                     // The name field's end-edit event is wired to SetPlayerName.
-                    if (Find(word[1]).GetComponent<PlayerNameInputField>())
-                        Find(word[1]).GetComponent<PlayerNameInputField>().SetPlayerName();
+                    if (field.GetComponent<PlayerNameInputField>())
+                        field.GetComponent<PlayerNameInputField>().SetPlayerName();
                     break;
                 default:
                     Tap(Find(word[0]), word[1], word.Length > 2 ? word[2] : null);
