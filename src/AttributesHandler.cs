@@ -119,7 +119,7 @@ public class AttributesHandler : MonoBehaviour
     /// </summary>
     private IEnumerator GainSize()
     {
-        float initialSize = transform.localScale.x;
+        float initialSize = size.currentSize;
 
         transform.localScale = new Vector3(size.currentSize + .3f, size.currentSize + .3f, size.currentSize + .3f);
         yield return new WaitForSeconds(0.1f);
@@ -131,7 +131,7 @@ public class AttributesHandler : MonoBehaviour
         transform.localScale = new Vector3(initialSize, initialSize, initialSize);
         yield return new WaitForSeconds(0.1f);
 
-        transform.localScale = new Vector3(initialSize + 1, initialSize + 1, initialSize + 1);
+        transform.localScale = new Vector3(size.currentSize + 1, size.currentSize + 1, size.currentSize + 1);
         size.currentSize += 1;
 
         // The attributes are read from the new scale, so they are set once it is applied.

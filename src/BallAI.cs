@@ -189,6 +189,8 @@ public class BallAI : MonoBehaviour
         moveTarget = enemies[Random.Range(0, enemies.Count)].transform;
         if (enemies.Count > 1)
         { 
+            nearestEnemyIndex = 0;
+            foundEnemy = false;
             for(int i = 0; i < enemies.Count; i++)
             {
                 distance = Vector3.Distance(transform.position, enemies[i].transform.position);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Decides on launch whether to show the daily bonus popup: on first launch, or when more than 24
@@ -21,7 +22,7 @@ public class CheckDailyBonuns : MonoBehaviour
         {  // only if app launch first and user has not login first time  
             print("user has login first time");
 
-            PlayerPrefs.SetString("LoginDayTime",currentDate.ToString()); // set current time
+            PlayerPrefs.SetString("LoginDayTime",currentDate.ToString(CultureInfo.InvariantCulture)); // set current time
 
             print("use is login first time . give reward");
 
@@ -37,10 +38,10 @@ public class CheckDailyBonuns : MonoBehaviour
         }
         else if(PlayerPrefs.HasKey("HasLogin"))
         {  // only if user has been already login previously
-            print("pprevious time is :  "+Convert.ToDateTime(PlayerPrefs.GetString("LoginDayTime")));
-            // The stored time is written with DateTime.ToString() and parsed back with
-            // Convert.ToDateTime, so both steps depend on the current culture's date format.
-            TimeSpan span = currentDate - Convert.ToDateTime(PlayerPrefs.GetString("LoginDayTime")); 
+            print("pprevious time is :  "+Convert.ToDateTime(PlayerPrefs.GetString("LoginDayTime"), CultureInfo.InvariantCulture));
+            // The stored time is written and parsed back in the invariant culture, so a change of
+            // the device's language or region between launches still reads it.
+            TimeSpan span = currentDate - Convert.ToDateTime(PlayerPrefs.GetString("LoginDayTime"), CultureInfo.InvariantCulture); 
             print("time difference is : "+span.Hours+" dfsd"+span.TotalHours+"days : "+span.TotalDays);
 
             // TotalDays > 1 already implies TotalHours > 24, so in practice the hours check alone
@@ -121,6 +122,6 @@ public class CheckDailyBonuns : MonoBehaviour
     public void ResetTime()
     {
        DateTime currentDate = DateTime.Now;
-       PlayerPrefs.SetString("LoginDayTime",currentDate.ToString());
+       PlayerPrefs.SetString("LoginDayTime",currentDate.ToString(CultureInfo.InvariantCulture));
     }
 }

@@ -93,7 +93,7 @@ public class PlayerMovement : MonoBehaviour {
         {
             // Velocity is set directly, not added. While canControl is false, whatever velocity is
             // already there keeps acting.
-            vel = dir * speed * Time.deltaTime * Constants.playerMultiplier;
+            vel = dir * speed * Time.fixedDeltaTime * Constants.playerMultiplier;
             rb.velocity = vel;
         }
         else

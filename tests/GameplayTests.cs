@@ -38,6 +38,12 @@ public class GameplayTests : Play
         Do("wait 0.02");
         Assert.True(OffTarget("Bolt") < before);
         Assert.True(Get<Rigidbody>("Bolt").velocity.magnitude > 0);
+
+        // A frame twice as long leaves the player's velocity as it was.
+        float velocity = Get<Rigidbody>("Player").velocity.x;
+        Time.timeScale = 2;
+        Do("wait 0.02");
+        Assert.Equal(velocity, Get<Rigidbody>("Player").velocity.x, 3);
     }
 
     static float OffTarget(string ai)

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Services;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -34,6 +35,20 @@ public class MainMenuTests : Play
         Assert.Equal("50", Get<Text>("Coins").text);
         Assert.False(Shown("DailyBonus"));
         Assert.True(Shown("MainMenu") && Shown("Showcase"));
+
+        // The device's language changes before the next launch: the stored time is still read.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Program.Start();
+            Do("wait 1.2");
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.DoesNotContain("Error", log.ToString());
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Services;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,6 +24,14 @@ public class RulesTests : Play
         Assert.Equal(4, Get<Rigidbody>("Player").mass);
         Assert.Equal(80, Camera.main.fieldOfView);
 
+        // A second size-up during the first one's pulses grows one more whole step.
+        player.IncreaseSize();
+        Do("wait 0.04");
+        player.IncreaseSize();
+        Do("wait 0.5");
+        Assert.Equal(5, player.transform.localScale.x);
+        Assert.Equal(3500, player.speed);
+
         player.transform.localScale = new Vector3(7, 7, 7);
         player.size.currentSize = 7;
         player.IncreaseSize();
@@ -35,12 +44,12 @@ public class RulesTests : Play
     {
         PlayerPrefs.SetString("PlayerName", "Ann");
         PlayerPrefs.SetInt("HasLogin", 0);
-        PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddHours(-23).ToString());
+        PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddHours(-23).ToString(CultureInfo.InvariantCulture));
         Program.Start();
         Do("wait 1.2");
         Assert.False(Shown("DailyBonus"));
 
-        PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddHours(-25).ToString());
+        PlayerPrefs.SetString("LoginDayTime", DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt("CurrentGiftCollected", 6);
         Program.Start();
         Do("wait 1.2", "DailyBonus Collect");
