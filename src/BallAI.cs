@@ -155,7 +155,7 @@ public class BallAI : MonoBehaviour
         StartCoroutine(AssignNextTarget());
     }
 
-    public void LisUpdated()
+    public void ListUpdated()
     {
         if (enemies.Count > 0)
             StartCoroutine(AssignNextTarget());

@@ -41,7 +41,7 @@ public class PoolingManager : MonoBehaviour {
 
             count++;
             ba.enemies.Remove(obj);
-            ba.LisUpdated();
+            ba.ListUpdated();
         }
     }
 }

@@ -43,13 +43,13 @@ public class TargetDetection : MonoBehaviour {
 
         target = nearbyPlayers[0];
 
-        foreach (Transform tmp in nearbyPlayers)
+        foreach (Transform nearbyPlayer in nearbyPlayers)
         {
             // Square roots do not change the order, so comparing sqrMagnitude directly would give
             // the same result.
-            if (Mathf.Sqrt((tmp.position - transform.position).sqrMagnitude) < Mathf.Sqrt((target.position - transform.position).sqrMagnitude))
+            if (Mathf.Sqrt((nearbyPlayer.position - transform.position).sqrMagnitude) < Mathf.Sqrt((target.position - transform.position).sqrMagnitude))
             {
-                target = tmp;
+                target = nearbyPlayer;
             }
         }
     }
