@@ -305,11 +305,11 @@ public class AttributesHandler : MonoBehaviour
     private void AddHealth()
     {
         float healthVal = 0;
-        if (GetComponent<AttributesHandler>().tier == 1)
+        if (tier == 1)
             healthVal = 100;
-        else if(GetComponent<AttributesHandler>().tier == 2)
+        else if(tier == 2)
             healthVal = 500;
-        else if (GetComponent<AttributesHandler>().tier == 3)
+        else if (tier == 3)
             healthVal = 1000;
 
         // Passes only the shortfall below the tier target. For example, a tier 2 target of 500

@@ -99,7 +99,7 @@ public class MainMenuHandler : MonoBehaviour {
         levelText.text = "LVL\t\t" + Constants.level.ToString() + "/10";
         // Cast to float so the division is not an integer division. For example, 30/100 gives a
         // fill of 0.3 rather than 0.
-        xpFillBar.fillAmount = (float)Constants.xp / (float)Constants.xpRequiredForNextLevel;
+        xpFillBar.fillAmount = (float)Constants.xp / Constants.xpRequiredForNextLevel;
 
     }
 

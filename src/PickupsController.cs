@@ -29,8 +29,7 @@ public class PickupsController : MonoBehaviour {
            spawnPoint = pickupSpawnPoints[i];
            // Random.Range with int arguments excludes the upper bound, so the index stays within
            // pickupPrefabs.
-           GameObject temp = Instantiate(pickupPrefabs[Random.Range(0,pickupPrefabs.Length)], spawnPoint.point.position, spawnPoint.point.rotation);
-           spawnPoint.objAtPoint = temp; 
+           spawnPoint.objAtPoint = Instantiate(pickupPrefabs[Random.Range(0,pickupPrefabs.Length)], spawnPoint.point.position, spawnPoint.point.rotation);
            
             Constants.activePickups++;
         }
@@ -67,9 +66,7 @@ public class PickupsController : MonoBehaviour {
                 int index = GetSpawnPoint();
 
                 spawnPoint = pickupSpawnPoints[index];
-                GameObject tmp = pickupPrefabs[Random.Range(0, pickupPrefabs.Length)];
-                GameObject temp = Instantiate(tmp, spawnPoint.point.position, spawnPoint.point.rotation);
-                spawnPoint.objAtPoint = temp;
+                spawnPoint.objAtPoint = Instantiate(pickupPrefabs[Random.Range(0, pickupPrefabs.Length)], spawnPoint.point.position, spawnPoint.point.rotation);
                 
                 Constants.activePickups++;
             }

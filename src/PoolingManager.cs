@@ -30,16 +30,12 @@ public class PoolingManager : MonoBehaviour {
     void UpdateEnemyLists(GameObject obj)
     {
 
-        int count = 0;
-
         // FindObjectsOfType scans the whole scene, so the cost grows with the number of objects on
         // each removal.
         enemies = FindObjectsOfType<BallAI>();
 
         foreach (BallAI ba in enemies)
         {
-
-            count++;
             ba.enemies.Remove(obj);
             ba.ListUpdated();
         }
